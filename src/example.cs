@@ -2217,90 +2217,90 @@ public static class Program
   public static void Main(string[] args)
   {
     Tuple<int, string> intAndString = new Tuple<int, string>(1, "a");
-    Show("FirstOfPair: %A", ((FSharpFunc<Tuple<int, string>, int>) ((FSharpTypeFunc) new Example.FirstOfPair().Specialize<int>()).Specialize<string>()).Invoke(intAndString));
-    Show("SecondOfPair: %A", ((FSharpFunc<Tuple<int, string>, string>) ((FSharpTypeFunc) new Example.SecondOfPair().Specialize<int>()).Specialize<string>()).Invoke(intAndString));
+    Show("FirstOfPair", ((FSharpFunc<Tuple<int, string>, int>) ((FSharpTypeFunc) new Example.FirstOfPair().Specialize<int>()).Specialize<string>()).Invoke(intAndString));
+    Show("SecondOfPair", ((FSharpFunc<Tuple<int, string>, string>) ((FSharpTypeFunc) new Example.SecondOfPair().Specialize<int>()).Specialize<string>()).Invoke(intAndString));
 
     Tuple<int, int> ints = new Tuple<int, int>(2, 3);
     Tuple<double, double> doubles = new Tuple<double, double>(1.5, 2.25);
-    Show("AddPair: %A", new Example.AddPair().Invoke(ints));
-    Show("AddPair2: %A", new Example.AddPair2().Invoke(ints));
-    Show("AddInts: %A", new Example.AddInts().Invoke(ints));
-    Show("AddInts2: %A", new Example.AddInts2().Invoke(ints));
-    Show("AddDoubles: %A", new Example.AddDoubles().Invoke(doubles));
-    Show("AddDoubles2: %A", new Example.AddDoubles2().Invoke(doubles));
+    Show("AddPair", new Example.AddPair().Invoke(ints));
+    Show("AddPair2", new Example.AddPair2().Invoke(ints));
+    Show("AddInts", new Example.AddInts().Invoke(ints));
+    Show("AddInts2", new Example.AddInts2().Invoke(ints));
+    Show("AddDoubles", new Example.AddDoubles().Invoke(doubles));
+    Show("AddDoubles2", new Example.AddDoubles2().Invoke(doubles));
 
-    Show("Powers: %A", new Example.Powers().Invoke(3));
-    Show("Powers2: %A", new Example.Powers2().Invoke(3));
+    Show("Powers", new Example.Powers().Invoke(3));
+    Show("Powers2", new Example.Powers2().Invoke(3));
 
     // FactorialRec recurses through its own field, so it is given itself.
     Example.FactorialRec factorialRec = new Example.FactorialRec((FSharpFunc<int, int>) null);
     factorialRec.factorial = factorialRec;
-    Show("Factorial: %A", new Example.Factorial().Invoke(5));
-    Show("FactorialRec: %A", factorialRec.Invoke(5));
-    Show("FactorialByTail: %A", new Example.FactorialByTail(new Example.FactorialTail()).Invoke(5));
+    Show("Factorial", new Example.Factorial().Invoke(5));
+    Show("FactorialRec", factorialRec.Invoke(5));
+    Show("FactorialByTail", new Example.FactorialByTail(new Example.FactorialTail()).Invoke(5));
 
     // Each loop hands the next value on to the following one; CubeLoop ends the chain.
     new Example.PlusOneLoop(new Example.SquareLoop(new Example.CubeLoop())).Invoke(1);
 
     Tuple<int, int, int> triple = new Tuple<int, int, int>(1, 2, 3);
-    Show("SumTriple: %A", new Example.SumTriple().Invoke(triple));
-    Show("SumTriple2: %A", new Example.SumTriple2().Invoke(triple));
-    Show("SumTriple3: %A", new Example.SumTriple3().Invoke(triple));
-    Show("SumCurried: %A", FSharpFunc<int, int>.InvokeFast<int, int>(new Example.SumCurried(), 1, 2, 3));
-    Show("SumCurried2: %A", FSharpFunc<int, int>.InvokeFast<int, int>(new Example.SumCurried2(), 1, 2, 3));
-    Show("SumCurried3: %A", FSharpFunc<int, int>.InvokeFast<int, int>(new Example.SumCurried3(), 1, 2, 3));
-    Show("SumCurried4: %A", FSharpFunc<int, int>.InvokeFast<int, int>(new Example.SumCurried4(), 1, 2, 3));
-    Show("SumCurriedPair: %A", FSharpFunc<int, Tuple<int, int>>.InvokeFast<int>(new Example.SumCurriedPair(), 1, ints));
-    Show("PartialSum: %A", new Example.PartialSum(new Example.SumCurried()).Invoke(4));
+    Show("SumTriple", new Example.SumTriple().Invoke(triple));
+    Show("SumTriple2", new Example.SumTriple2().Invoke(triple));
+    Show("SumTriple3", new Example.SumTriple3().Invoke(triple));
+    Show("SumCurried", FSharpFunc<int, int>.InvokeFast<int, int>(new Example.SumCurried(), 1, 2, 3));
+    Show("SumCurried2", FSharpFunc<int, int>.InvokeFast<int, int>(new Example.SumCurried2(), 1, 2, 3));
+    Show("SumCurried3", FSharpFunc<int, int>.InvokeFast<int, int>(new Example.SumCurried3(), 1, 2, 3));
+    Show("SumCurried4", FSharpFunc<int, int>.InvokeFast<int, int>(new Example.SumCurried4(), 1, 2, 3));
+    Show("SumCurriedPair", FSharpFunc<int, Tuple<int, int>>.InvokeFast<int>(new Example.SumCurriedPair(), 1, ints));
+    Show("PartialSum", new Example.PartialSum(new Example.SumCurried()).Invoke(4));
 
-    Show("Sine: %A", new Example.Sine().Invoke(Math.PI / 2d));
-    Show("AddContext: %A", new Example.AddContext(10).Invoke(5));
-    Show("ApplyTupled: %A", new Example.ApplyTupled().Invoke(new Tuple<int, int, FSharpFunc<Tuple<int, int>, int>>(2, 3, new Example.AddPairTupled())));
-    Show("ApplyCurried: %A", new Example.ApplyCurried().Invoke(new Tuple<int, int, FSharpFunc<int, FSharpFunc<int, int>>>(5, 3, new Example.Subtract())));
+    Show("Sine", new Example.Sine().Invoke(Math.PI / 2d));
+    Show("AddContext", new Example.AddContext(10).Invoke(5));
+    Show("ApplyTupled", new Example.ApplyTupled().Invoke(new Tuple<int, int, FSharpFunc<Tuple<int, int>, int>>(2, 3, new Example.AddPairTupled())));
+    Show("ApplyCurried", new Example.ApplyCurried().Invoke(new Tuple<int, int, FSharpFunc<int, FSharpFunc<int, int>>>(5, 3, new Example.Subtract())));
 
     FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> label = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<string, int>>("LabelFirstArg: %s %i"));
     FSharpFunc<string, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.LabelFirstArg(label), "the answer is", 42);
 
-    Show("Squares: %A", SeqModule.ToList<int>(new Example.Squares(0, (IEnumerator<int>) null, 0, 0)));
-    Show("Squares2: %A", SeqModule.ToList<int>(new Example.Squares2(0, (IEnumerator<int>) null, 0, 0)));
-    Show("SquarePairs: %A", SeqModule.ToList<Tuple<int, int>>(new Example.SquarePairs(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null)));
-    Show("SquarePairs2: %A", SeqModule.ToList<Tuple<int, int>>(new Example.SquarePairs2(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null)));
-    // %A breaks lines at 80 columns, so a width of 200 keeps the ten pairs on one line.
-    Show("EvenSquarePairs: %200A", SeqModule.ToList<Tuple<int, int>>(new Example.EvenSquarePairs(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null)));
+    Show("Squares", SeqModule.ToList<int>(new Example.Squares(0, (IEnumerator<int>) null, 0, 0)));
+    Show("Squares2", SeqModule.ToList<int>(new Example.Squares2(0, (IEnumerator<int>) null, 0, 0)));
+    Show("SquarePairs", SeqModule.ToList<Tuple<int, int>>(new Example.SquarePairs(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null)));
+    Show("SquarePairs2", SeqModule.ToList<Tuple<int, int>>(new Example.SquarePairs2(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null)));
+    Show("EvenSquarePairs", SeqModule.ToList<Tuple<int, int>>(new Example.EvenSquarePairs(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null)));
 
     FSharpList<int> oneToThree = ListModule.OfArray<int>(new int[] { 1, 2, 3 });
     FSharpList<int> oneToSix = SeqModule.ToList<int>(Microsoft.FSharp.Core.Operators.OperatorIntrinsics.RangeInt32(1, 1, 6));
-    Show("IncrementList: %A", new Example.IncrementList().Invoke(oneToThree));
-    Show("IncrementList2: %A", new Example.IncrementList2().Invoke(oneToThree));
-    Show("GreaterThanTwo, LessThanFive: %A", ListModule.Filter<int>(new Example.LessThanFive(), ListModule.Filter<int>(new Example.GreaterThanTwo(), oneToSix)));
-    Show("IsEven: %A", ListModule.Filter<int>(new Example.IsEven(), oneToSix));
-    Show("IsEven2: %A", ListModule.Filter<int>(new Example.IsEven2(), oneToSix));
-    Show("AtLeastThree: %A", ListModule.Filter<int>(new Example.AtLeastThree(), SeqModule.ToList<int>(Microsoft.FSharp.Core.Operators.OperatorIntrinsics.RangeInt32(1, 1, 5))));
-    Show("ToSquarePair: %A", ListModule.Map<int, Tuple<int, int>>(new Example.ToSquarePair(), oneToThree));
-    Show("Square, SumFolder: %A", ListModule.Fold<int, int>(new Example.SumFolder(), 0, ListModule.Map<int, int>(new Example.Square(), oneToThree)));
-    Show("Increment: %A", ListModule.Map<int, int>(new Example.Increment(), oneToThree));
-    Show("Increment2: %A", ListModule.Map<int, int>(new Example.Increment2(), oneToThree));
-    Show("Increment3: %A", ListModule.Map<int, int>(new Example.Increment3(), oneToThree));
-    Show("SortList: %A", new Example.SortList().Invoke(ListModule.OfArray<int>(new int[] { 3, 1, 2 })));
-    Show("ComposeLists: %A", new Example.ComposeLists(new Example.MapList(new Example.Increment()), new Example.SortList()).Invoke(ListModule.OfArray<int>(new int[] { 3, 1 })));
-    Show("QuickSort: %A", new Example.QuickSort().Invoke(ListModule.OfArray<int>(new int[] { 3, 1, 3, 5 })));
+    Show("IncrementList", new Example.IncrementList().Invoke(oneToThree));
+    Show("IncrementList2", new Example.IncrementList2().Invoke(oneToThree));
+    Show("GreaterThanTwo, LessThanFive", ListModule.Filter<int>(new Example.LessThanFive(), ListModule.Filter<int>(new Example.GreaterThanTwo(), oneToSix)));
+    Show("IsEven", ListModule.Filter<int>(new Example.IsEven(), oneToSix));
+    Show("IsEven2", ListModule.Filter<int>(new Example.IsEven2(), oneToSix));
+    Show("AtLeastThree", ListModule.Filter<int>(new Example.AtLeastThree(), SeqModule.ToList<int>(Microsoft.FSharp.Core.Operators.OperatorIntrinsics.RangeInt32(1, 1, 5))));
+    Show("ToSquarePair", ListModule.Map<int, Tuple<int, int>>(new Example.ToSquarePair(), oneToThree));
+    Show("Square, SumFolder", ListModule.Fold<int, int>(new Example.SumFolder(), 0, ListModule.Map<int, int>(new Example.Square(), oneToThree)));
+    Show("Increment", ListModule.Map<int, int>(new Example.Increment(), oneToThree));
+    Show("Increment2", ListModule.Map<int, int>(new Example.Increment2(), oneToThree));
+    Show("Increment3", ListModule.Map<int, int>(new Example.Increment3(), oneToThree));
+    Show("SortList", new Example.SortList().Invoke(ListModule.OfArray<int>(new int[] { 3, 1, 2 })));
+    Show("ComposeLists", new Example.ComposeLists(new Example.MapList(new Example.Increment()), new Example.SortList()).Invoke(ListModule.OfArray<int>(new int[] { 3, 1 })));
+    Show("QuickSort", new Example.QuickSort().Invoke(ListModule.OfArray<int>(new int[] { 3, 1, 3, 5 })));
 
-    Show("MakePair: %A", ((FSharpFunc<Tuple<int, string>, Tuple<int, string>>) ((FSharpTypeFunc) new Example.MakePair().Specialize<int>()).Specialize<string>()).Invoke(intAndString));
-    Show("MakeSamePair: %A", ((FSharpFunc<Tuple<int, int>, Tuple<int, int>>) new Example.MakeSamePair().Specialize<int>()).Invoke(new Tuple<int, int>(1, 2)));
-    Show("AddHundred: %A", ((FSharpFunc<Tuple<string, double>, Tuple<string, double>>) new Example.AddHundred().Specialize<string>()).Invoke(new Tuple<string, double>("a", 1.5)));
-    Show("SumGenericInts: %A", new Example.SumGenericInts(new Example.ApplyToPair()).Invoke(ints));
-    Show("SumGenericDoubles: %A", new Example.SumGenericDoubles(new Example.ApplyToPair()).Invoke(doubles));
-    Show("SumGenericStrings: %A", new Example.SumGenericStrings(new Example.ApplyToPair()).Invoke(new Tuple<string, string>("ab", "cd")));
+    Show("MakePair", ((FSharpFunc<Tuple<int, string>, Tuple<int, string>>) ((FSharpTypeFunc) new Example.MakePair().Specialize<int>()).Specialize<string>()).Invoke(intAndString));
+    Show("MakeSamePair", ((FSharpFunc<Tuple<int, int>, Tuple<int, int>>) new Example.MakeSamePair().Specialize<int>()).Invoke(new Tuple<int, int>(1, 2)));
+    Show("AddHundred", ((FSharpFunc<Tuple<string, double>, Tuple<string, double>>) new Example.AddHundred().Specialize<string>()).Invoke(new Tuple<string, double>("a", 1.5)));
+    Show("SumGenericInts", new Example.SumGenericInts(new Example.ApplyToPair()).Invoke(ints));
+    Show("SumGenericDoubles", new Example.SumGenericDoubles(new Example.ApplyToPair()).Invoke(doubles));
+    Show("SumGenericStrings", new Example.SumGenericStrings(new Example.ApplyToPair()).Invoke(new Tuple<string, string>("ab", "cd")));
 
     FSharpFunc<int, FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>>> report = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<int, FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>>>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<int, FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<int, double, string>>("ReportFirstArg: %i %g %s"));
     FSharpFunc<int, double>.InvokeFast<string, Microsoft.FSharp.Core.Unit>(new Example.ReportFirstArg(report), 7, 2.5, "items");
   }
 
   /// <summary>
-  /// Prints one result through F#'s printf. The format holds the label and one %A for the value.
+  /// Prints one result after its label through F#'s printf. %A breaks lines at 80 columns, so a
+  /// width of 200 keeps longer results, such as the ten pairs of EvenSquarePairs, on one line.
   /// </summary>
-  private static void Show<T>(string format, T value)
+  private static void Show<T>(string label, T value)
   {
-    Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<T, Microsoft.FSharp.Core.Unit>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<T, Microsoft.FSharp.Core.Unit>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, T>(format)).Invoke(value);
+    Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<T, Microsoft.FSharp.Core.Unit>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<T, Microsoft.FSharp.Core.Unit>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, T>(label + ": %200A")).Invoke(value);
   }
 }
