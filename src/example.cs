@@ -1073,8 +1073,8 @@ public static class Program
       }
 
       /// <summary>
-      /// This machine has two yield states: 2 after an even value and 3 after an odd one. State 4
-      /// means finished, so all the end checks test for 4 rather than 3.
+      /// This machine yields in state 2, after an even value, and skips odd values. State 4 means
+      /// finished, so all the end checks test for 4 rather than 3.
       /// </summary>
       public override int GenerateNext(ref IEnumerable<Tuple<int, int>> next)
       {
@@ -1092,27 +1092,21 @@ public static class Program
           }
           else
           {
-            // The source is 1..10, so this yields ten pairs, not only the even ones.
+            // The source is 1..10, so this yields five pairs, one for each even value.
             this.@enum = ((IEnumerable<int>) Microsoft.FSharp.Collections.SeqModule.ToList<int>(Microsoft.FSharp.Core.Operators.CreateSequence<int>(Microsoft.FSharp.Core.Operators.OperatorIntrinsics.RangeInt32(1, 1, 10)))).GetEnumerator();
             this.pc = 1;
           }
 
-          if (this.@enum.MoveNext())
+          while (this.@enum.MoveNext())
           {
             this.x = this.@enum.Current;
-            // Even x gives (x, x*x), for example 4 gives (4, 16). Odd x still yields a pair, (x,
-            // 0), for example 3 gives (3, 0).
+            // Even x gives (x, x*x), for example 4 gives (4, 16). Odd x yields nothing and the
+            // loop moves on to the next value.
             if (this.x % 2 == 0)
             {
               this.pc = 2;
               int n = this.x;
               this.current = new Tuple<int, int>(n, n * n);
-              return 1;
-            }
-            else
-            {
-              this.pc = 3;
-              this.current = new Tuple<int, int>(this.x, 0);
               return 1;
             }
           }
@@ -1160,7 +1154,7 @@ public static class Program
       {
         get
         {
-          // State 4 is the finished state here, so both yield states (2 and 3) count as open.
+          // State 4 is the finished state here, so the yield state 2 counts as open.
           return this.pc != 0 && this.pc != 4;
         }
       }
@@ -2297,7 +2291,7 @@ public static class Program
 
   /// <summary>
   /// Prints one result after its label through F#'s printf. %A breaks lines at 80 columns, so a
-  /// width of 200 keeps longer results, such as the ten pairs of EvenSquarePairs, on one line.
+  /// width of 200 keeps a longer result on one line.
   /// </summary>
   private static void Show<T>(string label, T value)
   {

@@ -36,7 +36,7 @@ public class MainTests
   [InlineData("closure over a value", "AddContext: 15")]
   [InlineData("functions as arguments", "ApplyTupled: 5", "ApplyCurried: 2")]
   [InlineData("labelled line", "LabelFirstArg: the answer is 42")]
-  [InlineData("sequences", "Squares: [1; 4; 9; 16; 25]", "Squares2: [1; 4; 9; 16; 25]", "SquarePairs: [(1, 1); (2, 4); (3, 9); (4, 16); (5, 25)]", "SquarePairs2: [(1, 1); (2, 4); (3, 9); (4, 16); (5, 25)]", "EvenSquarePairs: [(1, 0); (2, 4); (3, 0); (4, 16); (5, 0); (6, 36); (7, 0); (8, 64); (9, 0); (10, 100)]")]
+  [InlineData("sequences", "Squares: [1; 4; 9; 16; 25]", "Squares2: [1; 4; 9; 16; 25]", "SquarePairs: [(1, 1); (2, 4); (3, 9); (4, 16); (5, 25)]", "SquarePairs2: [(1, 1); (2, 4); (3, 9); (4, 16); (5, 25)]", "EvenSquarePairs: [(2, 4); (4, 16); (6, 36); (8, 64); (10, 100)]")]
   [InlineData("recursion on a list", "IncrementList: [2; 3; 4]", "IncrementList2: [2; 3; 4]")]
   [InlineData("list pipelines", "GreaterThanTwo, LessThanFive: [3; 4]", "IsEven: [2; 4; 6]", "IsEven2: [2; 4; 6]", "AtLeastThree: [3; 4; 5]", "ToSquarePair: [(1, 1); (2, 4); (3, 9)]", "Square, SumFolder: 14", "Increment: [2; 3; 4]", "Increment2: [2; 3; 4]", "Increment3: [2; 3; 4]")]
   [InlineData("composing list functions", "SortList: [1; 2; 3]", "ComposeLists: [2; 4]")]
