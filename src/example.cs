@@ -1074,7 +1074,7 @@ public static class Program
 
       /// <summary>
       /// This machine yields in state 2, after an even value, and skips odd values. State 4 means
-      /// finished, so all the end checks test for 4 rather than 3.
+      /// finished, and all the end checks test for it.
       /// </summary>
       public override int GenerateNext(ref IEnumerable<Tuple<int, int>> next)
       {
@@ -1086,7 +1086,7 @@ public static class Program
 
         if (this.pc != 1)
         {
-          if (this.pc == 2 || this.pc == 3)
+          if (this.pc == 2)
           {
             this.x = 0;
           }
