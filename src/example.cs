@@ -21,7 +21,7 @@ public static class Program
       /// </summary>
       public override sealed object Specialize<T1>()
       {
-        return (object) new Example.FirstOfPairSpecialized<T1>(this);
+        return new Example.FirstOfPairSpecialized<T1>(this);
       }
     }
 
@@ -40,7 +40,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override sealed object Specialize<T2>()
       {
-        return (object) new Example.FirstOfPairFunc<T1, T2>(this.root, this);
+        return new Example.FirstOfPairFunc<T1, T2>(this.root, this);
       }
     }
 
@@ -79,7 +79,7 @@ public static class Program
 
       public override sealed object Specialize<T1>()
       {
-        return (object) new Example.SecondOfPairSpecialized<T1>(this);
+        return new Example.SecondOfPairSpecialized<T1>(this);
       }
     }
 
@@ -98,7 +98,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override sealed object Specialize<T2>()
       {
-        return (object) new Example.SecondOfPairFunc<T1, T2>(this.root, this);
+        return new Example.SecondOfPairFunc<T1, T2>(this.root, this);
       }
     }
 
@@ -251,7 +251,7 @@ public static class Program
         // The first argument is applied to the printer now. The returned wrapper waits for the
         // second argument before the line is printed.
         FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2 = this.clo1.Invoke(value);
-        return (FSharpFunc<int, Microsoft.FSharp.Core.Unit>) new Example.PlusOneSecondArg(clo2);
+        return new Example.PlusOneSecondArg(clo2);
       }
     }
 
@@ -277,7 +277,7 @@ public static class Program
           FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1 = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<int, int>>("%i - (+1) %i"));
           // InvokeFast gives both format arguments at once. PlusOneFirstArg only wraps the printer
           // in two single-argument steps.
-          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>((Example.PlusOneFirstArg) new Example.PlusOneFirstArg(clo1), x, x + 1);
+          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.PlusOneFirstArg(clo1), x, x + 1);
           int num = x + 1;
           // The loop exits after printing for 3, so starting from 1 prints 1 2, 2 3 and 3 4, and
           // then calls State2 with 4.
@@ -326,7 +326,7 @@ public static class Program
       public override FSharpFunc<int, Microsoft.FSharp.Core.Unit> Invoke(int value)
       {
         FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2 = this.clo1.Invoke(value);
-        return (FSharpFunc<int, Microsoft.FSharp.Core.Unit>) new Example.SquareSecondArg(clo2);
+        return new Example.SquareSecondArg(clo2);
       }
     }
 
@@ -349,7 +349,7 @@ public static class Program
         while (true)
         {
           FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1 = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<int, int>>("%i - (^2) %i"));
-          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>((Example.SquareFirstArg) new Example.SquareFirstArg(clo1), x, x * x);
+          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.SquareFirstArg(clo1), x, x * x);
           int num = x + 1;
           if (num > 6)
           {
@@ -396,7 +396,7 @@ public static class Program
       public override FSharpFunc<int, Microsoft.FSharp.Core.Unit> Invoke(int value)
       {
         FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2 = this.clo1.Invoke(value);
-        return (FSharpFunc<int, Microsoft.FSharp.Core.Unit>) new Example.CubeSecondArg(clo2);
+        return new Example.CubeSecondArg(clo2);
       }
     }
 
@@ -416,7 +416,7 @@ public static class Program
         while (true)
         {
           FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1 = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<int, int>>("%i - (^3) %i"));
-          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>((Example.CubeFirstArg) new Example.CubeFirstArg(clo1), x, x * x * x);
+          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.CubeFirstArg(clo1), x, x * x * x);
           int num = x + 1;
           if (num <= 10)
           {
@@ -428,7 +428,7 @@ public static class Program
         }
 
         // The F# unit value is represented as null at run time.
-        return (Microsoft.FSharp.Core.Unit) null;
+        return null;
       }
     }
 
@@ -800,7 +800,7 @@ public static class Program
       {
         // The string is bound first and the int second, in the same order the format expects.
         FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2 = this.clo1.Invoke(value);
-        return (FSharpFunc<int, Microsoft.FSharp.Core.Unit>) new Example.LabelSecondArg(clo2);
+        return new Example.LabelSecondArg(clo2);
       }
     }
 
@@ -867,7 +867,7 @@ public static class Program
         // machine is still marked finished and will not try to dispose again.
         this.pc = 3;
         Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.Dispose<IEnumerator<int>>(this.@enum);
-        this.@enum = (IEnumerator<int>) null;
+        this.@enum = null;
         this.pc = 3;
         this.current = 0;
         return 0;
@@ -880,7 +880,7 @@ public static class Program
       /// </summary>
       public override void Close()
       {
-        Exception error = (Exception) null;
+        Exception error = null;
         while (this.pc != 3)
         {
           try
@@ -898,7 +898,7 @@ public static class Program
           {
             // A RuntimeWrappedException carries a non-Exception throw object. This unwraps it, and
             // the result is then cast back to Exception.
-            object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : (object) ex;
+            object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
             Exception err = (Exception) wrapped;
             error = err;
           }
@@ -936,7 +936,7 @@ public static class Program
       {
         // Each new enumerator starts in state 0 with no enumerator, so repeated passes over the
         // sequence each build their own 1..5 list.
-        return (IEnumerator<int>) new Example.Squares(0, (IEnumerator<int>) null, 0, 0);
+        return new Example.Squares(0, null, 0, 0);
       }
     }
 
@@ -963,7 +963,7 @@ public static class Program
       {
         if (this.pc == 3)
         {
-          this.current = (Tuple<int, int>) null;
+          this.current = null;
           return 0;
         }
 
@@ -993,15 +993,15 @@ public static class Program
 
         this.pc = 3;
         Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.Dispose<IEnumerator<int>>(this.@enum);
-        this.@enum = (IEnumerator<int>) null;
+        this.@enum = null;
         this.pc = 3;
-        this.current = (Tuple<int, int>) null;
+        this.current = null;
         return 0;
       }
 
       public override void Close()
       {
-        Exception error = (Exception) null;
+        Exception error = null;
         while (this.pc != 3)
         {
           try
@@ -1013,11 +1013,11 @@ public static class Program
             }
 
             this.pc = 3;
-            this.current = (Tuple<int, int>) null;
+            this.current = null;
           }
           catch (Exception ex)
           {
-            object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : (object) ex;
+            object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
             Exception err = (Exception) wrapped;
             error = err;
           }
@@ -1049,7 +1049,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override IEnumerator<Tuple<int, int>> GetFreshEnumerator()
       {
-        return (IEnumerator<Tuple<int, int>>) new Example.SquarePairs(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null);
+        return new Example.SquarePairs(0, null, 0, null);
       }
     }
 
@@ -1080,7 +1080,7 @@ public static class Program
       {
         if (this.pc == 4)
         {
-          this.current = (Tuple<int, int>) null;
+          this.current = null;
           return 0;
         }
 
@@ -1114,15 +1114,15 @@ public static class Program
 
         this.pc = 4;
         Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.Dispose<IEnumerator<int>>(this.@enum);
-        this.@enum = (IEnumerator<int>) null;
+        this.@enum = null;
         this.pc = 4;
-        this.current = (Tuple<int, int>) null;
+        this.current = null;
         return 0;
       }
 
       public override void Close()
       {
-        Exception error = (Exception) null;
+        Exception error = null;
         while (this.pc != 4)
         {
           try
@@ -1134,11 +1134,11 @@ public static class Program
             }
 
             this.pc = 4;
-            this.current = (Tuple<int, int>) null;
+            this.current = null;
           }
           catch (Exception ex)
           {
-            object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : (object) ex;
+            object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
             Exception err = (Exception) wrapped;
             error = err;
           }
@@ -1171,7 +1171,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override IEnumerator<Tuple<int, int>> GetFreshEnumerator()
       {
-        return (IEnumerator<Tuple<int, int>>) new Example.EvenSquarePairs(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null);
+        return new Example.EvenSquarePairs(0, null, 0, null);
       }
     }
 
@@ -1286,7 +1286,7 @@ public static class Program
 
         this.pc = 3;
         Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.Dispose<IEnumerator<int>>(this.@enum);
-        this.@enum = (IEnumerator<int>) null;
+        this.@enum = null;
         this.pc = 3;
         this.current = 0;
         return 0;
@@ -1294,7 +1294,7 @@ public static class Program
 
       public override void Close()
       {
-        Exception error = (Exception) null;
+        Exception error = null;
         while (this.pc != 3)
         {
           try
@@ -1310,7 +1310,7 @@ public static class Program
           }
           catch (Exception ex)
           {
-            object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : (object) ex;
+            object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
             Exception err = (Exception) wrapped;
             error = err;
           }
@@ -1342,7 +1342,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override IEnumerator<int> GetFreshEnumerator()
       {
-        return (IEnumerator<int>) new Example.Squares2(0, (IEnumerator<int>) null, 0, 0);
+        return new Example.Squares2(0, null, 0, 0);
       }
     }
 
@@ -1369,7 +1369,7 @@ public static class Program
       {
         if (this.pc == 3)
         {
-          this.current = (Tuple<int, int>) null;
+          this.current = null;
           return 0;
         }
 
@@ -1398,15 +1398,15 @@ public static class Program
 
         this.pc = 3;
         Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.Dispose<IEnumerator<int>>(this.@enum);
-        this.@enum = (IEnumerator<int>) null;
+        this.@enum = null;
         this.pc = 3;
-        this.current = (Tuple<int, int>) null;
+        this.current = null;
         return 0;
       }
 
       public override void Close()
       {
-        Exception error = (Exception) null;
+        Exception error = null;
         while (this.pc != 3)
         {
           try
@@ -1418,11 +1418,11 @@ public static class Program
             }
 
             this.pc = 3;
-            this.current = (Tuple<int, int>) null;
+            this.current = null;
           }
           catch (Exception ex)
           {
-            object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : (object) ex;
+            object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
             Exception err = (Exception) wrapped;
             error = err;
           }
@@ -1454,7 +1454,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override IEnumerator<Tuple<int, int>> GetFreshEnumerator()
       {
-        return (IEnumerator<Tuple<int, int>>) new Example.SquarePairs2(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null);
+        return new Example.SquarePairs2(0, null, 0, null);
       }
     }
 
@@ -1719,7 +1719,7 @@ public static class Program
           // Values less than or equal to the pivot go into the first part, and greater values go
           // into the second. Duplicates of the pivot therefore sort before it. For example, [3; 1;
           // 3; 5] splits into [1; 3] and [5].
-          Tuple<Microsoft.FSharp.Collections.FSharpList<int>, Microsoft.FSharp.Collections.FSharpList<int>> parts = Microsoft.FSharp.Collections.ListModule.Partition<int>((FSharpFunc<int, bool>) new Example.AtMostPivot(pivot), tail);
+          Tuple<Microsoft.FSharp.Collections.FSharpList<int>, Microsoft.FSharp.Collections.FSharpList<int>> parts = Microsoft.FSharp.Collections.ListModule.Partition<int>(new Example.AtMostPivot(pivot), tail);
           Microsoft.FSharp.Collections.FSharpList<int> lst1 = parts.Item1;
           Microsoft.FSharp.Collections.FSharpList<int> lst2 = parts.Item2;
           Microsoft.FSharp.Collections.FSharpList<int> lower = this.Invoke(lst1);
@@ -1741,7 +1741,7 @@ public static class Program
 
       public override sealed object Specialize<T1>()
       {
-        return (object) new Example.MakePairSpecialized<T1>(this);
+        return new Example.MakePairSpecialized<T1>(this);
       }
     }
 
@@ -1760,7 +1760,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override sealed object Specialize<T2>()
       {
-        return (object) new Example.MakePairFunc<T1, T2>(this.root, this);
+        return new Example.MakePairFunc<T1, T2>(this.root, this);
       }
     }
 
@@ -1801,7 +1801,7 @@ public static class Program
       /// </summary>
       public override sealed object Specialize<T>()
       {
-        return (object) new Example.MakeSamePairFunc<T>(this);
+        return new Example.MakeSamePairFunc<T>(this);
       }
     }
 
@@ -1837,7 +1837,7 @@ public static class Program
 
       public override sealed object Specialize<T1>()
       {
-        return (object) new Example.AddHundredFunc<T1>(this);
+        return new Example.AddHundredFunc<T1>(this);
       }
     }
 
@@ -1903,7 +1903,7 @@ public static class Program
 
       public override sealed object Specialize<T1>()
       {
-        return (object) new Example.ApplyToPairFirst<T1>(this);
+        return new Example.ApplyToPairFirst<T1>(this);
       }
     }
 
@@ -1922,7 +1922,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override sealed object Specialize<T2>()
       {
-        return (object) new Example.ApplyToPairSecond<T1, T2>(this.root, this);
+        return new Example.ApplyToPairSecond<T1, T2>(this.root, this);
       }
     }
 
@@ -1944,7 +1944,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override sealed object Specialize<T3>()
       {
-        return (object) new Example.ApplyToPairFunc<T1, T2, T3>(this.root, this.parent, this);
+        return new Example.ApplyToPairFunc<T1, T2, T3>(this.root, this.parent, this);
       }
     }
 
@@ -2011,7 +2011,7 @@ public static class Program
         int x = tupledArg.Item1;
         int y = tupledArg.Item2;
         Microsoft.FSharp.Core.FSharpTypeFunc generic = this.sum_generic;
-        Tuple<int, int, FSharpFunc<Tuple<int, int>, int>> args = new Tuple<int, int, FSharpFunc<Tuple<int, int>, int>>(x, y, (FSharpFunc<Tuple<int, int>, int>) new Example.AddIntsForGeneric());
+        Tuple<int, int, FSharpFunc<Tuple<int, int>, int>> args = new Tuple<int, int, FSharpFunc<Tuple<int, int>, int>>(x, y, new Example.AddIntsForGeneric());
         // The three Specialize calls must follow the chain ApplyToPair, ApplyToPairFirst,
         // ApplyToPairSecond. The cast at each step only holds if sum_generic is that chain's root,
         // or something with the same shape.
@@ -2057,7 +2057,7 @@ public static class Program
         double x = tupledArg.Item1;
         double y = tupledArg.Item2;
         Microsoft.FSharp.Core.FSharpTypeFunc generic = this.sum_generic;
-        Tuple<double, double, FSharpFunc<Tuple<double, double>, double>> args = new Tuple<double, double, FSharpFunc<Tuple<double, double>, double>>(x, y, (FSharpFunc<Tuple<double, double>, double>) new Example.AddDoublesForGeneric());
+        Tuple<double, double, FSharpFunc<Tuple<double, double>, double>> args = new Tuple<double, double, FSharpFunc<Tuple<double, double>, double>>(x, y, new Example.AddDoublesForGeneric());
         Microsoft.FSharp.Core.FSharpTypeFunc first = (Microsoft.FSharp.Core.FSharpTypeFunc) generic.Specialize<double>();
         Microsoft.FSharp.Core.FSharpTypeFunc second = (Microsoft.FSharp.Core.FSharpTypeFunc) first.Specialize<double>();
         // This follows the same three-step specialization as the int version, with double for
@@ -2101,7 +2101,7 @@ public static class Program
         string x = tupledArg.Item1;
         string y = tupledArg.Item2;
         Microsoft.FSharp.Core.FSharpTypeFunc generic = this.sum_generic;
-        Tuple<string, string, FSharpFunc<Tuple<string, string>, string>> args = new Tuple<string, string, FSharpFunc<Tuple<string, string>, string>>(x, y, (FSharpFunc<Tuple<string, string>, string>) new Example.ConcatStrings());
+        Tuple<string, string, FSharpFunc<Tuple<string, string>, string>> args = new Tuple<string, string, FSharpFunc<Tuple<string, string>, string>>(x, y, new Example.ConcatStrings());
         Microsoft.FSharp.Core.FSharpTypeFunc first = (Microsoft.FSharp.Core.FSharpTypeFunc) generic.Specialize<string>();
         Microsoft.FSharp.Core.FSharpTypeFunc second = (Microsoft.FSharp.Core.FSharpTypeFunc) first.Specialize<string>();
         // This is the string instance of the same chain, so the "sum" is concatenation and order
@@ -2177,7 +2177,7 @@ public static class Program
       public override FSharpFunc<string, Microsoft.FSharp.Core.Unit> Invoke(double value)
       {
         FSharpFunc<string, Microsoft.FSharp.Core.Unit> clo3 = this.clo2.Invoke(value);
-        return (FSharpFunc<string, Microsoft.FSharp.Core.Unit>) new Example.ReportThirdArg(clo3);
+        return new Example.ReportThirdArg(clo3);
       }
     }
 
@@ -2199,7 +2199,7 @@ public static class Program
         // This binds int, then double, then string, one argument per call. Nothing is printed
         // until the string is supplied.
         FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>> clo2 = this.clo1.Invoke(value);
-        return (FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>>) new Example.ReportSecondArg(clo2);
+        return new Example.ReportSecondArg(clo2);
       }
     }
   }
@@ -2227,7 +2227,7 @@ public static class Program
     Show("Powers2", new Example.Powers2().Invoke(3));
 
     // FactorialRec recurses through its own field, so it is given itself.
-    Example.FactorialRec factorialRec = new Example.FactorialRec((FSharpFunc<int, int>) null);
+    Example.FactorialRec factorialRec = new Example.FactorialRec(null);
     factorialRec.factorial = factorialRec;
     Show("Factorial", new Example.Factorial().Invoke(5));
     Show("FactorialRec", factorialRec.Invoke(5));
@@ -2255,11 +2255,11 @@ public static class Program
     FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> label = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<string, int>>("LabelFirstArg: %s %i"));
     FSharpFunc<string, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.LabelFirstArg(label), "the answer is", 42);
 
-    Show("Squares", SeqModule.ToList<int>(new Example.Squares(0, (IEnumerator<int>) null, 0, 0)));
-    Show("Squares2", SeqModule.ToList<int>(new Example.Squares2(0, (IEnumerator<int>) null, 0, 0)));
-    Show("SquarePairs", SeqModule.ToList<Tuple<int, int>>(new Example.SquarePairs(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null)));
-    Show("SquarePairs2", SeqModule.ToList<Tuple<int, int>>(new Example.SquarePairs2(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null)));
-    Show("EvenSquarePairs", SeqModule.ToList<Tuple<int, int>>(new Example.EvenSquarePairs(0, (IEnumerator<int>) null, 0, (Tuple<int, int>) null)));
+    Show("Squares", SeqModule.ToList<int>(new Example.Squares(0, null, 0, 0)));
+    Show("Squares2", SeqModule.ToList<int>(new Example.Squares2(0, null, 0, 0)));
+    Show("SquarePairs", SeqModule.ToList<Tuple<int, int>>(new Example.SquarePairs(0, null, 0, null)));
+    Show("SquarePairs2", SeqModule.ToList<Tuple<int, int>>(new Example.SquarePairs2(0, null, 0, null)));
+    Show("EvenSquarePairs", SeqModule.ToList<Tuple<int, int>>(new Example.EvenSquarePairs(0, null, 0, null)));
 
     FSharpList<int> oneToThree = ListModule.OfArray<int>(new int[] { 1, 2, 3 });
     FSharpList<int> oneToSix = SeqModule.ToList<int>(Microsoft.FSharp.Core.Operators.OperatorIntrinsics.RangeInt32(1, 1, 6));
