@@ -65,8 +65,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override T1 Invoke(Tuple<T1, T2> tupledArg)
       {
-        T1 c = tupledArg.Item1;
-        return c;
+        return tupledArg.Item1;
       }
     }
 
@@ -123,8 +122,7 @@ public static class Program
       [DebuggerNonUserCode]
       public override T2 Invoke(Tuple<T1, T2> tupledArg)
       {
-        T2 b = tupledArg.Item2;
-        return b;
+        return tupledArg.Item2;
       }
     }
 
@@ -585,9 +583,7 @@ public static class Program
       /// </summary>
       public override int Invoke(int a, int b, int c)
       {
-        int num0 = a + b + c;
-        int num1 = num0 + 0;
-        return num1;
+        return a + b + c + 0;
       }
     }
 
@@ -600,9 +596,7 @@ public static class Program
 
       public override int Invoke(int a, int b, int c)
       {
-        int num0 = a + b + c;
-        int num1 = num0 + 0;
-        return num1;
+        return a + b + c + 0;
       }
     }
 
@@ -624,8 +618,7 @@ public static class Program
       {
         // This fixes the first two arguments as 1 and 2 and supplies a last, so carry1 must take
         // three curried ints. With a sum of three, 4 gives 7.
-        int num = Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<int, int>(this.carry1, 1, 2, a);
-        return num;
+        return Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<int, int>(this.carry1, 1, 2, a);
       }
     }
 
@@ -742,8 +735,7 @@ public static class Program
         int b = tupledArg.Item2;
         FSharpFunc<int, FSharpFunc<int, int>> f2 = tupledArg.Item3;
         // The two ints are given to the curried f2 in one call, a first and then b.
-        int num = Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<int>(f2, a, b);
-        return num;
+        return Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<int>(f2, a, b);
       }
     }
 
@@ -899,8 +891,7 @@ public static class Program
             // A RuntimeWrappedException carries a non-Exception throw object. This unwraps it, and
             // the result is then cast back to Exception.
             object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-            Exception err = (Exception) wrapped;
-            error = err;
+            error = (Exception) wrapped;
           }
         }
 
@@ -975,8 +966,8 @@ public static class Program
           }
           else
           {
-            // This has the same 1..5 source as Squares, but each item is yielded as the pair (n,
-            // n*n). For example, 3 gives (3, 9).
+            // This has the same 1..5 source as Squares, but each item is yielded as the pair (x,
+            // x*x). For example, 3 gives (3, 9).
             this.@enum = ((IEnumerable<int>) Microsoft.FSharp.Collections.SeqModule.ToList<int>(Microsoft.FSharp.Core.Operators.CreateSequence<int>(Microsoft.FSharp.Core.Operators.OperatorIntrinsics.RangeInt32(1, 1, 5)))).GetEnumerator();
             this.pc = 1;
           }
@@ -985,8 +976,7 @@ public static class Program
           {
             this.x = this.@enum.Current;
             this.pc = 2;
-            int n = this.x;
-            this.current = new Tuple<int, int>(n, n * n);
+            this.current = new Tuple<int, int>(this.x, this.x * this.x);
             return 1;
           }
         }
@@ -1018,8 +1008,7 @@ public static class Program
           catch (Exception ex)
           {
             object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-            Exception err = (Exception) wrapped;
-            error = err;
+            error = (Exception) wrapped;
           }
         }
 
@@ -1105,8 +1094,7 @@ public static class Program
             if (this.x % 2 == 0)
             {
               this.pc = 2;
-              int n = this.x;
-              this.current = new Tuple<int, int>(n, n * n);
+              this.current = new Tuple<int, int>(this.x, this.x * this.x);
               return 1;
             }
           }
@@ -1139,8 +1127,7 @@ public static class Program
           catch (Exception ex)
           {
             object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-            Exception err = (Exception) wrapped;
-            error = err;
+            error = (Exception) wrapped;
           }
         }
 
@@ -1199,8 +1186,7 @@ public static class Program
           // The rest of the list is built first and the new head is consed onto it. That is why
           // the order is kept without reversing.
           Microsoft.FSharp.Collections.FSharpList<int> rest = this.Invoke(tail);
-          Microsoft.FSharp.Collections.FSharpList<int> result = Microsoft.FSharp.Collections.FSharpList<int>.Cons(head + 1, rest);
-          return result;
+          return Microsoft.FSharp.Collections.FSharpList<int>.Cons(head + 1, rest);
         }
       }
     }
@@ -1218,18 +1204,16 @@ public static class Program
       /// </summary>
       public override Microsoft.FSharp.Collections.FSharpList<int> Invoke(Microsoft.FSharp.Collections.FSharpList<int> list)
       {
-        Microsoft.FSharp.Collections.FSharpList<int> items = list;
-        if (items.IsEmpty)
+        if (list.IsEmpty)
         {
           return Microsoft.FSharp.Collections.FSharpList<int>.Empty;
         }
         else
         {
-          Microsoft.FSharp.Collections.FSharpList<int> tail = items.Tail;
-          int head = items.Head;
+          Microsoft.FSharp.Collections.FSharpList<int> tail = list.Tail;
+          int head = list.Head;
           Microsoft.FSharp.Collections.FSharpList<int> rest = this.Invoke(tail);
-          Microsoft.FSharp.Collections.FSharpList<int> result = Microsoft.FSharp.Collections.FSharpList<int>.Cons(head + 1, rest);
-          return result;
+          return Microsoft.FSharp.Collections.FSharpList<int>.Cons(head + 1, rest);
         }
       }
     }
@@ -1278,8 +1262,7 @@ public static class Program
           {
             this.x = this.@enum.Current;
             this.pc = 2;
-            int n = this.x;
-            this.current = n * n;
+            this.current = this.x * this.x;
             return 1;
           }
         }
@@ -1311,8 +1294,7 @@ public static class Program
           catch (Exception ex)
           {
             object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-            Exception err = (Exception) wrapped;
-            error = err;
+            error = (Exception) wrapped;
           }
         }
 
@@ -1390,8 +1372,7 @@ public static class Program
           {
             this.x = this.@enum.Current;
             this.pc = 2;
-            int n = this.x;
-            this.current = new Tuple<int, int>(n, n * n);
+            this.current = new Tuple<int, int>(this.x, this.x * this.x);
             return 1;
           }
         }
@@ -1423,8 +1404,7 @@ public static class Program
           catch (Exception ex)
           {
             object wrapped = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-            Exception err = (Exception) wrapped;
-            error = err;
+            error = (Exception) wrapped;
           }
         }
 
@@ -1704,18 +1684,16 @@ public static class Program
       /// </summary>
       public override Microsoft.FSharp.Collections.FSharpList<int> Invoke(Microsoft.FSharp.Collections.FSharpList<int> lst)
       {
-        Microsoft.FSharp.Collections.FSharpList<int> items = lst;
         // An empty list or a single-element list is already sorted, so it is returned as the same
         // instance.
-        if (items.IsEmpty || (items.Tail.IsEmpty))
+        if (lst.IsEmpty || lst.Tail.IsEmpty)
         {
           return lst;
         }
         else
         {
-          Microsoft.FSharp.Collections.FSharpList<int> tail = items.Tail;
-          int x = items.Head;
-          int pivot = x;
+          Microsoft.FSharp.Collections.FSharpList<int> tail = lst.Tail;
+          int pivot = lst.Head;
           // Values less than or equal to the pivot go into the first part, and greater values go
           // into the second. Duplicates of the pivot therefore sort before it. For example, [3; 1;
           // 3; 5] splits into [1; 3] and [5].
@@ -1723,11 +1701,10 @@ public static class Program
           Microsoft.FSharp.Collections.FSharpList<int> lst1 = parts.Item1;
           Microsoft.FSharp.Collections.FSharpList<int> lst2 = parts.Item2;
           Microsoft.FSharp.Collections.FSharpList<int> lower = this.Invoke(lst1);
-          // The pivot is placed between the two sorted parts. The result is lower @ [x] @ upper,
-          // so [3; 1; 3; 5] gives [1; 3; 3; 5].
-          Microsoft.FSharp.Collections.FSharpList<int> upper = Microsoft.FSharp.Core.Operators.op_Append<int>(Microsoft.FSharp.Collections.FSharpList<int>.Cons(x, Microsoft.FSharp.Collections.FSharpList<int>.Empty), this.Invoke(lst2));
-          Microsoft.FSharp.Collections.FSharpList<int> result = Microsoft.FSharp.Core.Operators.op_Append<int>(lower, upper);
-          return result;
+          // The pivot is placed between the two sorted parts. The result is lower @ [pivot] @
+          // upper, so [3; 1; 3; 5] gives [1; 3; 3; 5].
+          Microsoft.FSharp.Collections.FSharpList<int> upper = Microsoft.FSharp.Core.Operators.op_Append<int>(Microsoft.FSharp.Collections.FSharpList<int>.Cons(pivot, Microsoft.FSharp.Collections.FSharpList<int>.Empty), this.Invoke(lst2));
+          return Microsoft.FSharp.Core.Operators.op_Append<int>(lower, upper);
         }
       }
     }
@@ -2010,12 +1987,11 @@ public static class Program
       {
         int x = tupledArg.Item1;
         int y = tupledArg.Item2;
-        Microsoft.FSharp.Core.FSharpTypeFunc generic = this.sum_generic;
         Tuple<int, int, FSharpFunc<Tuple<int, int>, int>> args = new Tuple<int, int, FSharpFunc<Tuple<int, int>, int>>(x, y, new Example.AddIntsForGeneric());
         // The three Specialize calls must follow the chain ApplyToPair, ApplyToPairFirst,
         // ApplyToPairSecond. The cast at each step only holds if sum_generic is that chain's root,
         // or something with the same shape.
-        Microsoft.FSharp.Core.FSharpTypeFunc first = (Microsoft.FSharp.Core.FSharpTypeFunc) generic.Specialize<int>();
+        Microsoft.FSharp.Core.FSharpTypeFunc first = (Microsoft.FSharp.Core.FSharpTypeFunc) this.sum_generic.Specialize<int>();
         Microsoft.FSharp.Core.FSharpTypeFunc second = (Microsoft.FSharp.Core.FSharpTypeFunc) first.Specialize<int>();
         // The third specialization fixes the result type as int. ApplyToPairFunc then builds the
         // pair (x, y) and passes it to AddIntsForGeneric. For example, (2, 3) gives 5.
@@ -2056,9 +2032,8 @@ public static class Program
       {
         double x = tupledArg.Item1;
         double y = tupledArg.Item2;
-        Microsoft.FSharp.Core.FSharpTypeFunc generic = this.sum_generic;
         Tuple<double, double, FSharpFunc<Tuple<double, double>, double>> args = new Tuple<double, double, FSharpFunc<Tuple<double, double>, double>>(x, y, new Example.AddDoublesForGeneric());
-        Microsoft.FSharp.Core.FSharpTypeFunc first = (Microsoft.FSharp.Core.FSharpTypeFunc) generic.Specialize<double>();
+        Microsoft.FSharp.Core.FSharpTypeFunc first = (Microsoft.FSharp.Core.FSharpTypeFunc) this.sum_generic.Specialize<double>();
         Microsoft.FSharp.Core.FSharpTypeFunc second = (Microsoft.FSharp.Core.FSharpTypeFunc) first.Specialize<double>();
         // This follows the same three-step specialization as the int version, with double for
         // every type argument. For example, (1.5, 2.25) gives 3.75.
@@ -2100,9 +2075,8 @@ public static class Program
       {
         string x = tupledArg.Item1;
         string y = tupledArg.Item2;
-        Microsoft.FSharp.Core.FSharpTypeFunc generic = this.sum_generic;
         Tuple<string, string, FSharpFunc<Tuple<string, string>, string>> args = new Tuple<string, string, FSharpFunc<Tuple<string, string>, string>>(x, y, new Example.ConcatStrings());
-        Microsoft.FSharp.Core.FSharpTypeFunc first = (Microsoft.FSharp.Core.FSharpTypeFunc) generic.Specialize<string>();
+        Microsoft.FSharp.Core.FSharpTypeFunc first = (Microsoft.FSharp.Core.FSharpTypeFunc) this.sum_generic.Specialize<string>();
         Microsoft.FSharp.Core.FSharpTypeFunc second = (Microsoft.FSharp.Core.FSharpTypeFunc) first.Specialize<string>();
         // This is the string instance of the same chain, so the "sum" is concatenation and order
         // matters: ("ab", "cd") gives "abcd". The null handling follows C# string concatenation.
