@@ -216,18 +216,18 @@ public static class Program
     internal class PlusOneSecondArg : FSharpFunc<int, Microsoft.FSharp.Core.Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2;
+      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst;
 
       [DebuggerNonUserCode]
-      internal PlusOneSecondArg(FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2)
+      internal PlusOneSecondArg(FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst)
       {
-        this.clo2 = clo2;
+        this.printerAfterFirst = printerAfterFirst;
       }
 
       [DebuggerNonUserCode]
       public override Microsoft.FSharp.Core.Unit Invoke(int value)
       {
-        return this.clo2.Invoke(value);
+        return this.printerAfterFirst.Invoke(value);
       }
     }
 
@@ -235,12 +235,12 @@ public static class Program
     internal class PlusOneFirstArg : FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1;
+      public FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer;
 
       [DebuggerNonUserCode]
-      internal PlusOneFirstArg(FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1)
+      internal PlusOneFirstArg(FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer)
       {
-        this.clo1 = clo1;
+        this.printer = printer;
       }
 
       [DebuggerNonUserCode]
@@ -248,43 +248,43 @@ public static class Program
       {
         // The first argument is applied to the printer now. The returned wrapper waits for the
         // second argument before the line is printed.
-        FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2 = this.clo1.Invoke(value);
-        return new Example.PlusOneSecondArg(clo2);
+        FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst = this.printer.Invoke(value);
+        return new Example.PlusOneSecondArg(printerAfterFirst);
       }
     }
 
     [Serializable]
     internal class PlusOneLoop : FSharpFunc<int, Microsoft.FSharp.Core.Unit>
     {
-      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> State2;
+      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> nextLoop;
 
-      internal PlusOneLoop(FSharpFunc<int, Microsoft.FSharp.Core.Unit> State2)
+      internal PlusOneLoop(FSharpFunc<int, Microsoft.FSharp.Core.Unit> nextLoop)
       {
-        this.State2 = State2;
+        this.nextLoop = nextLoop;
       }
 
       /// <summary>
       /// Prints one line per step, showing x and x + 1, until the next value exceeds 3. After that
-      /// it passes that value (4 when the start is 3 or below) to State2. For any start, at least
+      /// it passes that value (4 when the start is 3 or below) to nextLoop. For any start, at least
       /// one line is printed.
       /// </summary>
       public override Microsoft.FSharp.Core.Unit Invoke(int x)
       {
         while (true)
         {
-          FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1 = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<int, int>>("%i - (+1) %i"));
+          FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<int, int>>("%i - (+1) %i"));
           // InvokeFast gives both format arguments at once. PlusOneFirstArg only wraps the printer
           // in two single-argument steps.
-          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.PlusOneFirstArg(clo1), x, x + 1);
-          int num = x + 1;
+          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.PlusOneFirstArg(printer), x, x + 1);
+          int next = x + 1;
           // The loop exits after printing for 3, so starting from 1 prints 1 2, 2 3 and 3 4, and
-          // then calls State2 with 4.
-          if (num > 3)
+          // then calls nextLoop with 4.
+          if (next > 3)
           {
-            return this.State2.Invoke(num);
+            return this.nextLoop.Invoke(next);
           }
 
-          x = num;
+          x = next;
         }
       }
     }
@@ -293,18 +293,18 @@ public static class Program
     internal class SquareSecondArg : FSharpFunc<int, Microsoft.FSharp.Core.Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2;
+      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst;
 
       [DebuggerNonUserCode]
-      internal SquareSecondArg(FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2)
+      internal SquareSecondArg(FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst)
       {
-        this.clo2 = clo2;
+        this.printerAfterFirst = printerAfterFirst;
       }
 
       [DebuggerNonUserCode]
       public override Microsoft.FSharp.Core.Unit Invoke(int value)
       {
-        return this.clo2.Invoke(value);
+        return this.printerAfterFirst.Invoke(value);
       }
     }
 
@@ -312,49 +312,49 @@ public static class Program
     internal class SquareFirstArg : FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1;
+      public FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer;
 
       [DebuggerNonUserCode]
-      internal SquareFirstArg(FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1)
+      internal SquareFirstArg(FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer)
       {
-        this.clo1 = clo1;
+        this.printer = printer;
       }
 
       [DebuggerNonUserCode]
       public override FSharpFunc<int, Microsoft.FSharp.Core.Unit> Invoke(int value)
       {
-        FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2 = this.clo1.Invoke(value);
-        return new Example.SquareSecondArg(clo2);
+        FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst = this.printer.Invoke(value);
+        return new Example.SquareSecondArg(printerAfterFirst);
       }
     }
 
     [Serializable]
     internal class SquareLoop : FSharpFunc<int, Microsoft.FSharp.Core.Unit>
     {
-      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> State3;
+      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> nextLoop;
 
-      internal SquareLoop(FSharpFunc<int, Microsoft.FSharp.Core.Unit> State3)
+      internal SquareLoop(FSharpFunc<int, Microsoft.FSharp.Core.Unit> nextLoop)
       {
-        this.State3 = State3;
+        this.nextLoop = nextLoop;
       }
 
       /// <summary>
       /// Prints x and x squared for each x until the next value exceeds 6, then passes that value
-      /// to State3. Starting from 1, it prints up to "6 - (^2) 36" and calls State3 with 7.
+      /// to nextLoop. Starting from 1, it prints up to "6 - (^2) 36" and calls nextLoop with 7.
       /// </summary>
       public override Microsoft.FSharp.Core.Unit Invoke(int x)
       {
         while (true)
         {
-          FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1 = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<int, int>>("%i - (^2) %i"));
-          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.SquareFirstArg(clo1), x, x * x);
-          int num = x + 1;
-          if (num > 6)
+          FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<int, int>>("%i - (^2) %i"));
+          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.SquareFirstArg(printer), x, x * x);
+          int next = x + 1;
+          if (next > 6)
           {
-            return this.State3.Invoke(num);
+            return this.nextLoop.Invoke(next);
           }
 
-          x = num;
+          x = next;
         }
       }
     }
@@ -363,18 +363,18 @@ public static class Program
     internal class CubeSecondArg : FSharpFunc<int, Microsoft.FSharp.Core.Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2;
+      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst;
 
       [DebuggerNonUserCode]
-      internal CubeSecondArg(FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2)
+      internal CubeSecondArg(FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst)
       {
-        this.clo2 = clo2;
+        this.printerAfterFirst = printerAfterFirst;
       }
 
       [DebuggerNonUserCode]
       public override Microsoft.FSharp.Core.Unit Invoke(int value)
       {
-        return this.clo2.Invoke(value);
+        return this.printerAfterFirst.Invoke(value);
       }
     }
 
@@ -382,19 +382,19 @@ public static class Program
     internal class CubeFirstArg : FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1;
+      public FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer;
 
       [DebuggerNonUserCode]
-      internal CubeFirstArg(FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1)
+      internal CubeFirstArg(FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer)
       {
-        this.clo1 = clo1;
+        this.printer = printer;
       }
 
       [DebuggerNonUserCode]
       public override FSharpFunc<int, Microsoft.FSharp.Core.Unit> Invoke(int value)
       {
-        FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2 = this.clo1.Invoke(value);
-        return new Example.CubeSecondArg(clo2);
+        FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst = this.printer.Invoke(value);
+        return new Example.CubeSecondArg(printerAfterFirst);
       }
     }
 
@@ -413,12 +413,12 @@ public static class Program
       {
         while (true)
         {
-          FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1 = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<int, int>>("%i - (^3) %i"));
-          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.CubeFirstArg(clo1), x, x * x * x);
-          int num = x + 1;
-          if (num <= 10)
+          FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer = Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<int, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Tuple<int, int>>("%i - (^3) %i"));
+          Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<Microsoft.FSharp.Core.Unit>(new Example.CubeFirstArg(printer), x, x * x * x);
+          int next = x + 1;
+          if (next <= 10)
           {
-            x = num;
+            x = next;
             continue;
           }
 
@@ -607,18 +607,18 @@ public static class Program
       /// This must be a three-argument curried function. InvokeFast passes all three arguments at
       /// once.
       /// </summary>
-      public FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, int>>> carry1;
+      public FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, int>>> sum;
 
-      internal PartialSum(FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, int>>> carry1)
+      internal PartialSum(FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, int>>> sum)
       {
-        this.carry1 = carry1;
+        this.sum = sum;
       }
 
       public override int Invoke(int a)
       {
-        // This fixes the first two arguments as 1 and 2 and supplies a last, so carry1 must take
+        // This fixes the first two arguments as 1 and 2 and supplies a last, so sum must take
         // three curried ints. With a sum of three, 4 gives 7.
-        return Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<int, int>(this.carry1, 1, 2, a);
+        return Microsoft.FSharp.Core.FSharpFunc<int, int>.InvokeFast<int, int>(this.sum, 1, 2, a);
       }
     }
 
@@ -670,18 +670,18 @@ public static class Program
     [Serializable]
     internal class AddContext : FSharpFunc<int, int>
     {
-      public int context1;
+      public int context;
 
-      internal AddContext(int context1)
+      internal AddContext(int context)
       {
-        this.context1 = context1;
+        this.context = context;
       }
 
       public override int Invoke(int x)
       {
-        // context1 is fixed when the closure is built. For example, with context1 = 10, x = 5
+        // context is fixed when the closure is built. For example, with context = 10, x = 5
         // gives 15.
-        return context1 + x;
+        return context + x;
       }
     }
 
@@ -760,18 +760,18 @@ public static class Program
     internal class LabelSecondArg : FSharpFunc<int, Microsoft.FSharp.Core.Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2;
+      public FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst;
 
       [DebuggerNonUserCode]
-      internal LabelSecondArg(FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2)
+      internal LabelSecondArg(FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst)
       {
-        this.clo2 = clo2;
+        this.printerAfterFirst = printerAfterFirst;
       }
 
       [DebuggerNonUserCode]
       public override Microsoft.FSharp.Core.Unit Invoke(int value)
       {
-        return this.clo2.Invoke(value);
+        return this.printerAfterFirst.Invoke(value);
       }
     }
 
@@ -779,20 +779,20 @@ public static class Program
     internal class LabelFirstArg : FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1;
+      public FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer;
 
       [DebuggerNonUserCode]
-      internal LabelFirstArg(FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> clo1)
+      internal LabelFirstArg(FSharpFunc<string, FSharpFunc<int, Microsoft.FSharp.Core.Unit>> printer)
       {
-        this.clo1 = clo1;
+        this.printer = printer;
       }
 
       [DebuggerNonUserCode]
       public override FSharpFunc<int, Microsoft.FSharp.Core.Unit> Invoke(string value)
       {
         // The string is bound first and the int second, in the same order the format expects.
-        FSharpFunc<int, Microsoft.FSharp.Core.Unit> clo2 = this.clo1.Invoke(value);
-        return new Example.LabelSecondArg(clo2);
+        FSharpFunc<int, Microsoft.FSharp.Core.Unit> printerAfterFirst = this.printer.Invoke(value);
+        return new Example.LabelSecondArg(printerAfterFirst);
       }
     }
 
@@ -1654,12 +1654,12 @@ public static class Program
     internal class AtMostPivot : FSharpFunc<int, bool>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public int x;
+      public int pivot;
 
       [DebuggerNonUserCode]
-      internal AtMostPivot(int x)
+      internal AtMostPivot(int pivot)
       {
-        this.x = x;
+        this.pivot = pivot;
       }
 
       [DebuggerNonUserCode]
@@ -1667,7 +1667,7 @@ public static class Program
       {
         // The pivot is on the left of the comparison, so this returns true when y is less than or
         // equal to the pivot.
-        return x >= y;
+        return pivot >= y;
       }
     }
 
@@ -2120,18 +2120,18 @@ public static class Program
     internal class ReportThirdArg : FSharpFunc<string, Microsoft.FSharp.Core.Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<string, Microsoft.FSharp.Core.Unit> clo3;
+      public FSharpFunc<string, Microsoft.FSharp.Core.Unit> printerAfterSecond;
 
       [DebuggerNonUserCode]
-      internal ReportThirdArg(FSharpFunc<string, Microsoft.FSharp.Core.Unit> clo3)
+      internal ReportThirdArg(FSharpFunc<string, Microsoft.FSharp.Core.Unit> printerAfterSecond)
       {
-        this.clo3 = clo3;
+        this.printerAfterSecond = printerAfterSecond;
       }
 
       [DebuggerNonUserCode]
       public override Microsoft.FSharp.Core.Unit Invoke(string value)
       {
-        return this.clo3.Invoke(value);
+        return this.printerAfterSecond.Invoke(value);
       }
     }
 
@@ -2139,19 +2139,19 @@ public static class Program
     internal class ReportSecondArg : FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>> clo2;
+      public FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>> printerAfterFirst;
 
       [DebuggerNonUserCode]
-      internal ReportSecondArg(FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>> clo2)
+      internal ReportSecondArg(FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>> printerAfterFirst)
       {
-        this.clo2 = clo2;
+        this.printerAfterFirst = printerAfterFirst;
       }
 
       [DebuggerNonUserCode]
       public override FSharpFunc<string, Microsoft.FSharp.Core.Unit> Invoke(double value)
       {
-        FSharpFunc<string, Microsoft.FSharp.Core.Unit> clo3 = this.clo2.Invoke(value);
-        return new Example.ReportThirdArg(clo3);
+        FSharpFunc<string, Microsoft.FSharp.Core.Unit> printerAfterSecond = this.printerAfterFirst.Invoke(value);
+        return new Example.ReportThirdArg(printerAfterSecond);
       }
     }
 
@@ -2159,12 +2159,12 @@ public static class Program
     internal class ReportFirstArg : FSharpFunc<int, FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>>>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpFunc<int, FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>>> clo1;
+      public FSharpFunc<int, FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>>> printer;
 
       [DebuggerNonUserCode]
-      internal ReportFirstArg(FSharpFunc<int, FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>>> clo1)
+      internal ReportFirstArg(FSharpFunc<int, FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>>> printer)
       {
-        this.clo1 = clo1;
+        this.printer = printer;
       }
 
       [DebuggerNonUserCode]
@@ -2172,8 +2172,8 @@ public static class Program
       {
         // This binds int, then double, then string, one argument per call. Nothing is printed
         // until the string is supplied.
-        FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>> clo2 = this.clo1.Invoke(value);
-        return new Example.ReportSecondArg(clo2);
+        FSharpFunc<double, FSharpFunc<string, Microsoft.FSharp.Core.Unit>> printerAfterFirst = this.printer.Invoke(value);
+        return new Example.ReportSecondArg(printerAfterFirst);
       }
     }
   }
