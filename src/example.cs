@@ -2264,11 +2264,10 @@ public static class Program
   }
 
   /// <summary>
-  /// Prints one result after its label through F#'s printf. %A breaks lines at 80 columns, so a
-  /// width of 200 keeps a longer result on one line.
+  /// Prints one result after its label through F#'s printf.
   /// </summary>
   private static void Show<T>(string label, T value)
   {
-    Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<T, Microsoft.FSharp.Core.Unit>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<T, Microsoft.FSharp.Core.Unit>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, T>(label + ": %200A")).Invoke(value);
+    Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatLine<FSharpFunc<T, Microsoft.FSharp.Core.Unit>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<T, Microsoft.FSharp.Core.Unit>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, T>(label + ": %A")).Invoke(value);
   }
 }
